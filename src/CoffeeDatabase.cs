@@ -46,6 +46,7 @@ namespace CoffeeLib
 
 					"<time>" + this.time + "</time>" +
 					"<ingredients>" + this.ingredients +"</ingredients>" +
+					"</item>" +
 					"</CoffeeDatabase>" ;
 
 				original = original.Replace("</CoffeeDatabase>",replace);

@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+
+namespace CoffeeLib.Example
+{
+	class Program
+	{
+		static void Main(string[] args)
+		{
+			Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+			if (args.Length == 5 && args[0] == "add")
+				new CoffeeDatabase(args[1], args[2], args[3], args[4]).InsertValues();
+
+			Console.WriteLine("version " + new AUS().getDbVersion());
+			foreach (string[] item in new CoffeeLib().getItems())
+				Console.WriteLine(string.Join(" | ", item));
+		}
+	}
+}
