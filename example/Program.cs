@@ -10,8 +10,14 @@ namespace CoffeeLib.Example
 			Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 			if (args.Length == 5 && args[0] == "add")
 				new CoffeeDatabase(args[1], args[2], args[3], args[4]).InsertValues();
+			AUS aus = new AUS();
+			if (args.Length == 2 && args[0] == "update")
+			{
+				aus.update_download_url = args[1];
+				aus.UpdateDB();
+			}
 
-			Console.WriteLine("version " + new AUS().getDbVersion());
+			Console.WriteLine("version " + aus.getDbVersion());
 			foreach (string[] item in new CoffeeLib().getItems())
 				Console.WriteLine(string.Join(" | ", item));
 		}

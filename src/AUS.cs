@@ -6,7 +6,7 @@ namespace CoffeeLib
 {
 	public class AUS
 	{
-		private string update_download_url = "http://www.coffee-updates.example/CoffeeApplication/Update/update.xml";
+		public string update_download_url = "http://www.coffee-updates.example/CoffeeApplication/Update/update.xml";
 
 		private string __errorCaption = "An error has occured while trying to update";
 		private string __errorText = "An error has occured while trying to update.\n" + 

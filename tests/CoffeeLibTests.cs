@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace CoffeeLib.Tests
@@ -69,6 +72,41 @@ namespace CoffeeLib.Tests
 		public void GetDbVersionReadsTheShippedVersion()
 		{
 			Assert.Equal("1.0", new AUS().getDbVersion());
+		}
+
+		[Fact]
+		public void UpdateDBAddsTheServersCoffeesAfterThoseThere()
+		{
+			AddTwoCoffees();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:8765/");
+			listener.Start();
+			Task.Run(() =>
+			{
+				HttpListenerContext context = listener.GetContext();
+				context.Response.OutputStream.Write(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "update.xml")));
+				context.Response.Close();
+			});
+			AUS aus = new AUS();
+			aus.update_download_url = "http://127.0.0.1:8765/CoffeeApplication/Update/update.xml";
+			aus.UpdateDB();
+			listener.Stop();
+
+			string[][] items = new CoffeeLib().getItems();
+			Assert.Equal(new[] { "Latte", "Mocha", "Espresso", "Cappuccino" }, items.Select(item => item[0]));
+			Assert.Equal(new[] { "Espresso", "Short and strong", "1 min", "espresso" }, items[2]);
+			Assert.False(File.Exists("db.xml"));
+		}
+
+		[Fact]
+		public void UpdateDBLeavesTheDatabaseWhenNoServerAnswers()
+		{
+			string before = File.ReadAllText("database.xml");
+			AUS aus = new AUS();
+			aus.update_download_url = "http://127.0.0.1:1/CoffeeApplication/Update/update.xml";
+			aus.UpdateDB();
+
+			Assert.Equal(before, File.ReadAllText("database.xml"));
 		}
 
 		[Fact]
