@@ -14,7 +14,14 @@ namespace CoffeeLib.Example
 			if (args.Length == 2 && args[0] == "update")
 			{
 				aus.update_download_url = args[1];
-				aus.UpdateDB();
+				try
+				{
+					aus.UpdateDB();
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine(e.Message);
+				}
 			}
 
 			Console.WriteLine("version " + aus.getDbVersion());

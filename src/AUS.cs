@@ -10,7 +10,7 @@ namespace CoffeeLib
 
 		private string __errorCaption = "An error has occured while trying to update";
 		private string __errorText = "An error has occured while trying to update.\n" + 
-			"You must be online, to be able to update." + 
+			"You must be online, to be able to update. " + 
 			"Please check your internet connection.";
 		private string database_file_name = "database.xml";
 		public void UpdateDB()
@@ -18,7 +18,7 @@ namespace CoffeeLib
 			try
 			{
 				
-				WebClient client = new WebClient();
+				using WebClient client = new WebClient();
             client.DownloadFile(update_download_url,"db.xml");
 
             
@@ -33,8 +33,9 @@ namespace CoffeeLib
                 System.IO.File.Copy("db.xml", database_file_name);
 				System.IO.File.Delete("db.xml");
 			}
-			catch
+			catch (Exception e)
 			{
+				throw new Exception(__errorText, e);
 			}
 		}
 		public string getDbVersion()

@@ -74,7 +74,7 @@ namespace CoffeeLib
 			try
 			{
 				for (int i = 0; i < index; i++)
-					xml = xml.Replace(this.getNextItem(xml), "");
+					xml = xml.Remove(xml.IndexOf("<item>"), this.getNextItem(xml).Length);
 
 				xml = this.getNextItem(xml);
 			}

@@ -53,6 +53,9 @@ namespace CoffeeLib.Tests
 				"<ingredients>espresso, cocoa</ingredients></item>", lib.getItem(1));
 			Assert.Equal("Mocha", lib.getName(1));
 			Assert.Equal("", lib.getItem(2));
+
+			File.WriteAllText("database.xml", lib.getDb().Replace("</CoffeeDatabase>", lib.getItem(0) + "</CoffeeDatabase>"));
+			Assert.Equal("Latte", lib.getName(2));
 		}
 
 		[Fact]
@@ -99,12 +102,12 @@ namespace CoffeeLib.Tests
 		}
 
 		[Fact]
-		public void UpdateDBLeavesTheDatabaseWhenNoServerAnswers()
+		public void UpdateDBFailsAndLeavesTheDatabaseWhenNoServerAnswers()
 		{
 			string before = File.ReadAllText("database.xml");
 			AUS aus = new AUS();
 			aus.update_download_url = "http://127.0.0.1:1/CoffeeApplication/Update/update.xml";
-			aus.UpdateDB();
+			Assert.Throws<Exception>(aus.UpdateDB);
 
 			Assert.Equal(before, File.ReadAllText("database.xml"));
 		}
